@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PDFEditor.TagManager.Configurations
+{
+   public interface IInAppsWithDisabledTrialConfigProvider
+   {
+      IEnumerable<string> GetInAppsWithDisabledTrial();
+   }
+}

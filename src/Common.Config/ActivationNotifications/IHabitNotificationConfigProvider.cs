@@ -1,0 +1,13 @@
+namespace MiraLor.TagManager.Providers.ActivationNotifications
+{
+    /// <summary>
+    /// Provides config for "Habit".
+    /// </summary>
+    public interface IHabitNotificationConfigProvider : IChangeable
+    {
+        /// <summary>
+        /// Gets the configuration for "Habit".
+        /// </summary>
+        ActivationNotificationConfiguration GetHabitNotificationConfig();
+    }
+}

@@ -1,0 +1,99 @@
+using MiraLor.TagManager.Providers;
+using OfficeSuite.TagManager.Data.Xml;
+using OfficeSuite.TagManager.MsTagManager.Types;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Synchronizer.Apps.Common.TagManager;
+
+public class SynchronizerTagManagerConfigProvider : TagManagerConfigProvider
+{
+    public SynchronizerTagManagerConfigProvider(
+        Func<QuareFen.Core.Contracts.Owned<ITagManagerProxy>> createMsTagManager,
+        QuareFen.Core.Contracts.Interfaces.IDispatcher dispatcher,
+        QuareFen.Core.Contracts.Interfaces.IQuarefenRegistries registries,
+        QuareFen.Core.Contracts.Interfaces.IFourLetterLanguageProvider languageProvider,
+        QuareFen.Core.Contracts.Interfaces.ILogger logger) :
+        base(createMsTagManager, dispatcher, registries, languageProvider, logger, false)
+    {
+    }
+
+    #region Monetization configurations
+
+    protected bool TryGetPlans(ITagManagerReader tagManager,
+        [MaybeNullWhen(returnValue: false)] out List<PlanInfo> plans)
+    {
+        if (tagManager.TryGetInt("maxPlans", out int maxPlans))
+        {
+            List<PlanInfo> parsedPlans = [];
+
+            for (int i = 0; i < maxPlans; i++)
+            {
+                string plan_level = $"planLevel{i}";
+                string plan_type = $"planType{i}";
+                string plan_yearly_in_app = $"planYearlyInApp{i}";
+
+                if (!tagManager.TryGetInt(plan_level, out int planLevel) ||
+                    !tagManager.TryGetString(plan_type, out var planType) ||
+                    !tagManager.TryGetString(plan_yearly_in_app, out var planYearlyInApp))
+                {
+                    break;
+                }
+
+                string plan_is_best_value = $"planIsBestValue{i}";
+                string plan_monthly_in_app = $"planMonthlyInApp{i}";
+
+                tagManager.TryGetString(plan_monthly_in_app, out var monthly_in_app);
+                tagManager.TryGetBool(plan_is_best_value, out bool isBestValue);
+
+                PlanInfo newPlan = new()
+                {
+                    IsBestValue = isBestValue,
+                    Level = planLevel,
+                    Type = planType,
+                    MonthlyInApp = monthly_in_app,
+                    YearlyInApp = planYearlyInApp,
+                };
+
+                parsedPlans.Add(newPlan);
+            }
+
+            var parsedPlansCount = parsedPlans.Count();
+            if (parsedPlansCount == maxPlans)
+            {
+                plans = parsedPlans;
+                return true;
+            }
+        }
+
+        plans = null;
+        return false;
+    }
+
+    protected void TryGetWebUpgradeAvailable(ITagManagerReader tagManager, out bool webUpgradePlanAvailable)
+    {
+        tagManager.TryGetBool("webUpgradePlanAvailable", out webUpgradePlanAvailable);
+    }
+
+    #endregion
+
+    #region Get URLs
+
+    protected string GetMobiDrivePlansUrlOrDefault()
+    {
+        string currentGivenLanguage = GetWebSupportedLanguageCode();
+        if (MsTagManager.TryGetString("mobiDrivePlansUrl", out var url))
+            return string.Format(url, currentGivenLanguage);
+        else
+            return $"https://storage-service.example/pricing-plans?lang={currentGivenLanguage}";
+    }
+
+    protected string GetOfficeSuiteDownloadUrlOrDefault()
+    {
+        string currentGivenLanguage = GetWebSupportedLanguageCode();
+        if (MsTagManager.TryGetString("officeSuiteDownloadUrl", out string url))
+            return string.Format(url, currentGivenLanguage);
+        else
+            return $"https://productivity.example/{currentGivenLanguage}/download?automatic=1";
+    }
+    #endregion
+}
