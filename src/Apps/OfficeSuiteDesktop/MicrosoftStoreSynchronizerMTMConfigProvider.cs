@@ -8,7 +8,6 @@ using QuareFen.Core.Contracts.Interfaces;
 using OfficeSuite.TagManager.AppLinks;
 using OfficeSuite.TagManager.Data.Xml;
 using OfficeSuite.TagManager.GoogleAnalytics;
-using OfficeSuite.TagManager.GoogleAnalytics.Data;
 using OfficeSuite.TagManager.MsTagManager.Types;
 using OfficeSuite.TagManager.Synchronizer;
 using Synchronizer.Apps.Common.TagManager;

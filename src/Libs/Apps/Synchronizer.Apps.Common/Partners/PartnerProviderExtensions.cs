@@ -16,7 +16,7 @@ public static class PartnerProviderExtensions
     /// </para>
     /// </remarks>
     public static bool ShouldUseCustomMonetization(this IPartnerProvider partnerProvider) =>
-        partnerProvider.TryProvide(out var partner) && ShouldUseCustomMonetizationCore(partner);
+        partnerProvider.TryProvide(out PartnerName partner) && ShouldUseCustomMonetizationCore(partner);
 
     /// <summary>
     /// Determines whether the user should use a different monetization than what could be found on their platform.

@@ -24,6 +24,8 @@ using OfficeSuite.TagManager.RateUs;
 using OfficeSuite.TagManager.StartupLogin;
 using OfficeSuite.TagManager.Trial;
 using PDFEditor.Apps.Common.TagManager.Configurations;
+using GoPremiumConfigProvider = MiraLor.Controls.Dialogs.GoPremium.GoPremiumConfigProvider;
+using TrialConfigProvider = MiraLor.Controls.Dialogs.Trial.TrialConfigProvider;
 using ILogger = QuareFen.Core.Contracts.Interfaces.ILogger;
 using ITagManagerReader = OfficeSuite.TagManager.MsTagManager.Types.ITagManagerReader;
 using LongTermFreeUserPromoConfiguration = PDFEditor.Apps.Common.TagManager.Configurations.LongTermFreeUserPromoConfiguration;

@@ -1,0 +1,10 @@
+namespace OfficeSuite.TagManager.StoreInApp
+{
+    /// <summary>
+    /// Represents the in-apps of the Microsoft Store.
+    /// </summary>
+    public sealed class MicrosoftStoreMultiInAppsConfiguration
+    {
+
+    }
+}
