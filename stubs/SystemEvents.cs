@@ -3,7 +3,7 @@
 // Nothing on this system tells of a changed clock, so TimeChanged is never raised here.
 namespace Microsoft.Win32
 {
-    public static class SystemEvents
+    internal static class SystemEvents
     {
         public static event EventHandler? TimeChanged
         {

@@ -46,6 +46,15 @@ public class BaseProviderTests
         Assert.Equal("0", drive["daysSinceFirstStart"]);
     }
 
+    [Fact]
+    public void AFirstStartupDateAheadOfTheClockLetsTheProviderStartAndRead()
+    {
+        using var apps = new Apps(new { someFlag = true });
+        var office = apps.MobiOffice(startup: DateTime.Today.AddDays(60));
+
+        Assert.True(office.TryGetBool("someFlag", out bool flag) && flag);
+    }
+
     // J2
     [Fact]
     public void MtmSetupLeavesOutTheTrueAndFalseKeysAndCarriesTheContainerVersion()

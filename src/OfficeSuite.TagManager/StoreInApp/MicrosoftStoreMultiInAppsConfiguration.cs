@@ -5,6 +5,5 @@ namespace OfficeSuite.TagManager.StoreInApp
     /// </summary>
     public sealed class MicrosoftStoreMultiInAppsConfiguration
     {
-
     }
 }

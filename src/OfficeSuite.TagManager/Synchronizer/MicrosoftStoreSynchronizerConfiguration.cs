@@ -13,8 +13,8 @@ namespace OfficeSuite.TagManager.Synchronizer
 
         public static MicrosoftStoreSynchronizerConfiguration Default { get; } = new(false,
         [
-            new PlanInfo { Level = 1, Type = "basic", IsBestValue = false, MonthlyInApp = "mobidrive.basic.monthly", YearlyInApp = "mobidrive.basic.yearly" },
-            new PlanInfo { Level = 2, Type = "premium", IsBestValue = true, MonthlyInApp = "mobidrive.premium.monthly", YearlyInApp = "mobidrive.premium.yearly" },
+            new PlanInfo { Level = 1, Type = "basic", IsBestValue = false, MonthlyInApp = "msstore.mobidrive-basic.win.monthly.2.99", YearlyInApp = "msstore.mobidrive-basic.win.yearly.19.99" },
+            new PlanInfo { Level = 2, Type = "premium", IsBestValue = true, MonthlyInApp = "msstore.mobidrive-premium.win.monthly.4.99", YearlyInApp = "msstore.mobidrive-premium.win.yearly.39.99" },
         ]);
     }
 }

@@ -61,7 +61,7 @@ namespace QuareFen.Core.Timing
                     return;
 
                 int days = GetDaysPassed();
-                passed = days > daysPassed;
+                passed = days > Math.Max(daysPassed, 0);
                 daysPassed = Math.Max(days, daysPassed);
                 ScheduleNextDay();
             }
@@ -74,7 +74,8 @@ namespace QuareFen.Core.Timing
         {
             DateTime nextDay = startDate.AddDays(Math.Max(daysPassed, 0) + 1);
             TimeSpan due = nextDay - dateTimeProvider.Now;
-            timer!.Change(due > TimeSpan.Zero ? due : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+            // A timer takes about 49.7 days at most: wait a day at most, OnTimer counts the days again.
+            timer!.Change(TimeSpan.FromTicks(Math.Clamp(due.Ticks, 0, TimeSpan.TicksPerDay)), Timeout.InfiniteTimeSpan);
         }
     }
 }
