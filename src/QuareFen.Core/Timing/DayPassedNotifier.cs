@@ -29,7 +29,7 @@ namespace QuareFen.Core.Timing
                 if (timer is not null)
                     return;
 
-                daysPassed = GetDaysPassed();
+                daysPassed = Math.Max(GetDaysPassed(), 0);
                 timer = new Timer(_ => OnTimer());
                 ScheduleNextDay();
             }
@@ -61,7 +61,7 @@ namespace QuareFen.Core.Timing
                     return;
 
                 int days = GetDaysPassed();
-                passed = days > Math.Max(daysPassed, 0);
+                passed = days > daysPassed;
                 daysPassed = Math.Max(days, daysPassed);
                 ScheduleNextDay();
             }
@@ -72,7 +72,7 @@ namespace QuareFen.Core.Timing
 
         private void ScheduleNextDay()
         {
-            DateTime nextDay = startDate.AddDays(Math.Max(daysPassed, 0) + 1);
+            DateTime nextDay = startDate.AddDays(daysPassed + 1);
             TimeSpan due = nextDay - dateTimeProvider.Now;
             // A timer takes about 49.7 days at most: wait a day at most, OnTimer counts the days again.
             timer!.Change(TimeSpan.FromTicks(Math.Clamp(due.Ticks, 0, TimeSpan.TicksPerDay)), Timeout.InfiniteTimeSpan);
