@@ -108,7 +108,7 @@ namespace MiraLor.TagManager.Providers
                 return emailConsentCountries;
             }
 
-            return "AT;BE;BG;HR;CY;CZ;DK;EE;FI;FR;DE;GR;HU;IE;IT;LV;LT;LU;MT;NL;PL;PT;RO;SK;SL;ES;SE;GB";
+            return "AT;BE;BG;HR;CY;CZ;DK;EE;FI;FR;DE;GR;HU;IE;IT;LV;LT;LU;MT;NL;PL;PT;RO;SK;SI;ES;SE;GB";
         }
 
         protected bool GetIsEmailConsentEnabled()

@@ -397,6 +397,7 @@ public class MobiOfficeTests
         Assert.Same(PDFTranslationConfiguration.Default, office.GetPDFTranslationConfiguration());
         Assert.Equal(("DOCX", "XLSX"), (office.GetExportToWordFormat(), office.GetExportToExcelFormat()));
         Assert.Equal((1, false, false, false), (office.GetWordPageLayoutVersion(), office.UsePackageTemp(), office.GetEnforceBetaChannel(), office.IsEmailConsentEnabled));
+        Assert.Contains("SI", office.EmailConsentCountries.Split(';'));
         Assert.Equal((false, string.Empty, false, 0u), (office.GetIsCelloReferralEnabled(), office.ABTestGroup, office.UseOldMonetizationImages, office.GetMsConnectPromotionsVersion()));
         Assert.Same(MsiMigrationCleanupConfig.DefaultMobiOffice, office.GetMigrationCleanupConfig());
     }

@@ -34,7 +34,8 @@ public class MicrosoftStoreSynchronizerMTMConfigProvider : SynchronizerTagManage
 
         foreach (PlanInfo plan in GetSynchronizerConfigurationCore().Plans)
         {
-            inAppIdList.Add(plan.YearlyInApp);
+            if (!string.IsNullOrWhiteSpace(plan.YearlyInApp))
+                inAppIdList.Add(plan.YearlyInApp);
             if (!string.IsNullOrWhiteSpace(plan.MonthlyInApp))
                 inAppIdList.Add(plan.MonthlyInApp);
         }

@@ -71,7 +71,8 @@ public class SideLoadingSynchronizerMTMConfigProvider : SynchronizerTagManagerCo
         List<string> inAppIdList = [];
         foreach (PlanInfo plan in GetSynchronizerConfigurationCore().Plans)
         {
-            inAppIdList.Add(plan.YearlyInApp);
+            if (!string.IsNullOrWhiteSpace(plan.YearlyInApp))
+                inAppIdList.Add(plan.YearlyInApp);
 
             if (!string.IsNullOrWhiteSpace(plan.MonthlyInApp))
                 inAppIdList.Add(plan.MonthlyInApp);
