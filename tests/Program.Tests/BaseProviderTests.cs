@@ -10,7 +10,6 @@ public class BaseProviderTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    // J1
     [Fact]
     public void SetupWritesMadeBeforeFirstUseWaitAndAreAppliedWhenTheTagManagerIsCreated()
     {
@@ -55,7 +54,6 @@ public class BaseProviderTests
         Assert.True(office.TryGetBool("someFlag", out bool flag) && flag);
     }
 
-    // J2
     [Fact]
     public void MtmSetupLeavesOutTheTrueAndFalseKeysAndCarriesTheContainerVersion()
     {
@@ -73,7 +71,6 @@ public class BaseProviderTests
         Assert.Null(unversioned.Drive().GetMtmSetupOrEmpty().ContainerVersion);
     }
 
-    // J3
     [Fact]
     public async Task ATagManagerChangeIsRaisedOnTheDispatcherThread()
     {
@@ -155,7 +152,6 @@ public class BaseProviderTests
         Assert.Equal(0, apps.Live);
     }
 
-    // J4
     [Fact]
     public void SwitchesReadTheirKeys()
     {
@@ -184,7 +180,6 @@ public class BaseProviderTests
         Assert.Equal(NotificationMode.Register, register.Drive().GetNotificationMode());
     }
 
-    // J5
     [Fact]
     public async Task TheDateChangesAtMidnight()
     {

@@ -17,7 +17,6 @@ public class MobiDriveTests
         ["cartUrl"] = "https://cart.example", ["cartRedirect"] = "/done", ["ga4MeasurementID"] = "G-DRIVE", ["ga4ApiSecret"] = "drive-secret",
     };
 
-    // J17
     [Fact]
     public void SideLoadedPlansTrialInAppsAndLinksReadTheirKeys()
     {
@@ -57,7 +56,6 @@ public class MobiDriveTests
         Assert.Equal(15, drive.WebCartTimeoutInMinutes);
     }
 
-    // J18
     [Fact]
     public void MicrosoftStorePlansInAppsCartsAndLinksReadTheirKeysElseTheirDefaults()
     {

@@ -41,7 +41,6 @@ public class MobiOfficeTests
         return apps.MobiOffice(inWinback: inWinback).GetMultiplePlansConfig();
     }
 
-    // J6
     [Fact]
     public void PlansAndInAppsComeFromTheMultiplePlansKeys()
     {
@@ -95,7 +94,6 @@ public class MobiOfficeTests
         Assert.Equal(["a", "b", "c"], MultiplePlans(oneAlternative).InApps);
     }
 
-    // J7
     [Fact]
     public void TrialComesFromPartnerMonetizationThenAutoTrialThenTheTrialKeys()
     {
@@ -157,7 +155,6 @@ public class MobiOfficeTests
         Assert.Throws<ArgumentOutOfRangeException>(() => empty.MobiOffice(partner: PartnerName.Pelsavex).GetPartnerMonetizationConfiguration());
     }
 
-    // J8
     [Fact]
     public void PersonalPromoIsChosenByTheDaysSinceFirstStartup()
     {
@@ -237,7 +234,6 @@ public class MobiOfficeTests
         Assert.Same(WebPaywallConfig.Default, invalid.MobiOffice().GetWebPaywallConfig());
     }
 
-    // J9
     [Fact]
     public void HappyFlowRateUsReadsItsKeysWithUrlFallbacks()
     {
@@ -305,7 +301,6 @@ public class MobiOfficeTests
         Assert.Same(UserResearchConfiguration.Default, invalid.MobiOffice().GetUserResearchConfig());
     }
 
-    // J10
     [Fact]
     public void LinksReadTheirKeysAndFillInTheWebLanguageCode()
     {
@@ -351,7 +346,6 @@ public class MobiOfficeTests
         Assert.Equal((false, 15), (webUrl.MobiOffice().UseWebCart, webUrl.MobiOffice().WebCartTimeoutInMinutes));
     }
 
-    // J11
     [Fact]
     public void FeatureSettingsReadTheirKeys()
     {
@@ -402,7 +396,6 @@ public class MobiOfficeTests
         Assert.Same(MsiMigrationCleanupConfig.DefaultMobiOffice, office.GetMigrationCleanupConfig());
     }
 
-    // J12
     [Fact]
     public void NotificationsAndAnalyticsReadTheirKeysElseTheirDefaults()
     {

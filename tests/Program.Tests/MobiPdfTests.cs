@@ -18,7 +18,6 @@ namespace Program.Tests;
 
 public class MobiPdfTests
 {
-    // J13
     [Fact]
     public void InAppsAndCartsReadTheirKeysElseTheirDefaults()
     {
@@ -58,7 +57,6 @@ public class MobiPdfTests
         Assert.Equal(WebCartLinksConfig.DefaultCartVersion, pdf.GetWebCartLinksConfig().CartVersion);
     }
 
-    // J14
     [Fact]
     public void PromotionStateIsSetAtCreationAndUpdatedInTheDataLayer()
     {
@@ -102,7 +100,6 @@ public class MobiPdfTests
             (loyalty.IsEnabled, loyalty.DialogFrequencyDays, loyalty.OldSubscriptionThresholdDays, loyalty.PromoUrl, loyalty.DiscountPercentage));
     }
 
-    // J15
     [Fact]
     public void HelpCenterIsReadForTheLanguageGiven()
     {
@@ -145,7 +142,6 @@ public class MobiPdfTests
         Assert.Equal("https://pdfapp.example/en-us/pricing?referrer=downloadoneoff", empty.MobiPdf().GetPdfExtraPlansWhenDownloadOneOffUrl());
     }
 
-    // J16
     [Fact]
     public void FeatureSettingsAndNotificationsReadTheirKeysElseTheirDefaults()
     {

@@ -12,7 +12,6 @@ namespace Program.Tests;
 
 public class StandaloneTests
 {
-    // J19
     [Fact]
     public void AnalyticsAdaptersCarryTheTagManagersIdAndSecret()
     {
@@ -24,7 +23,6 @@ public class StandaloneTests
         Assert.Equal(("G-123", "secret"), (adapted.MeasurementID, adapted.ApiSecret));
     }
 
-    // J20
     [Fact]
     public void FixedProvidersAnswerDisabled()
     {
@@ -40,7 +38,6 @@ public class StandaloneTests
         Assert.False(new DefaultSaveConfigurationProvider().GetSaveConfig().IsSaveWithWatermarkEnabled);
     }
 
-    // J21
     [Fact]
     public void OnlyDalmezaUsesCustomMonetizationAndOnlyKeyRequiredRetailNeedsAKey()
     {
@@ -53,7 +50,6 @@ public class StandaloneTests
         Assert.False(PartnerName.Dalmeza.IsActivationKeyRequired());
     }
 
-    // J22
     [Theory]
     [InlineData("de-DE", "de-de", "de")]
     [InlineData("ar-EG", "ar-ar", "ar")]
