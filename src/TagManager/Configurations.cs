@@ -738,16 +738,16 @@ namespace MiraLor.TagManager.Providers
         {
             if (languageCode.Length < 2)
                 return "en";
-            var twoLatterLangCode = languageCode.Substring(0, 2).ToLower();
-            if (twoLatterLangCode == "cs")
+            var twoLetterLangCode = languageCode.Substring(0, 2).ToLower();
+            if (twoLetterLangCode == "cs")
                 return "en";
-            else if (twoLatterLangCode == "pl")
+            else if (twoLetterLangCode == "pl")
                 return "en";
-            else if (twoLatterLangCode == "ja")
+            else if (twoLetterLangCode == "ja")
                 return "jp";
-            else if (twoLatterLangCode == "zh")
+            else if (twoLetterLangCode == "zh")
                 return "cn";
-            return twoLatterLangCode;
+            return twoLetterLangCode;
         }
 
         protected bool GetIsTranslationEnabledOrDefault(bool defaultValue = false)

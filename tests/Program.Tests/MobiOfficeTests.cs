@@ -295,7 +295,7 @@ public class MobiOfficeTests
         Assert.Equal((true, 2, 3, "https://research.example", 4), (research.IsEnabled, research.Version, research.DelayInDays, research.InviteUrl, research.Launches));
 
         using var invalid = new Apps(new { storeRateUsIsEnabled = true, storeRateUsCustomerType = "Free", storeRateUsDelayDays = 1, storeRateUsNegativeUrl = "https://store.example", storeRateUsProductLaunches = 0 });
-        Assert.Same(StoreRateUsConfiguration.AmazontStoreDefault, invalid.MobiOffice().GetStoreRateUsConfig());
+        Assert.Same(StoreRateUsConfiguration.AmazonStoreDefault, invalid.MobiOffice().GetStoreRateUsConfig());
         Assert.Same(RateProductConfiguration.AmazonStoreDefault, invalid.MobiOffice().GetRateConfig());
         Assert.Same(SurveyDuringUsageConfiguration.Default, invalid.MobiOffice().GetSurveyDuringUsageConfig());
         Assert.Same(UserResearchConfiguration.Default, invalid.MobiOffice().GetUserResearchConfig());

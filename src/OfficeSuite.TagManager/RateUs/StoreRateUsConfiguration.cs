@@ -17,6 +17,6 @@ namespace OfficeSuite.TagManager.RateUs
 
         public int ProductLaunches { get; } = productLaunches;
 
-        public static StoreRateUsConfiguration AmazontStoreDefault { get; } = new(false, CustomerType.Free, null, 3, "https://www.surveymonkey.com/r/RJM7DMK", 5);
+        public static StoreRateUsConfiguration AmazonStoreDefault { get; } = new(false, CustomerType.Free, null, 3, "https://www.surveymonkey.com/r/RJM7DMK", 5);
     }
 }

@@ -219,7 +219,7 @@ namespace MiraLor.TagManager.Providers
 
         public StoreRateUsConfiguration GetStoreRateUsConfig()
         {
-            return GetStoreRateUsConfigurationOrDefault(MsTagManager.Snapshot(), StoreRateUsConfiguration.AmazontStoreDefault);
+            return GetStoreRateUsConfigurationOrDefault(MsTagManager.Snapshot(), StoreRateUsConfiguration.AmazonStoreDefault);
         }
 
         public IViewModeConfiguration GetViewModeConfig()
@@ -581,7 +581,7 @@ namespace MiraLor.TagManager.Providers
         {
             var isInWinback = IsWinbackEnabledOrDefault(tagManager) && winbackStatus().IsInWinback;
 
-            MultiplePlansConfiguration GetDefaultIInAppsFallback()
+            MultiplePlansConfiguration GetDefaultInAppsFallback()
             {
                 if (!isInWinback)
                 {
@@ -595,14 +595,14 @@ namespace MiraLor.TagManager.Providers
 
             if (!tagManager.TryGetInt("multiplePlansMaxInApps", out int maxInAppsCount))
             {
-                return GetDefaultIInAppsFallback();
+                return GetDefaultInAppsFallback();
             }
 
             var inAppKeyPrefix = GetMultiplePlansInAppKeyPrefix(isWinback: isInWinback, isAlternative: false);
             List<string> inApps = GetConfigInApps(tagManager, maxInAppsCount, inAppKeyPrefix);
             if (!ValidateMultiplePlans(inApps, minCount: 3))
             {
-                return GetDefaultIInAppsFallback();
+                return GetDefaultInAppsFallback();
             }
 
             List<string> alternativeInApps = new List<string>();
@@ -619,7 +619,7 @@ namespace MiraLor.TagManager.Providers
                 }
                 else
                 {
-                    return GetDefaultIInAppsFallback();
+                    return GetDefaultInAppsFallback();
                 }
             }
 
@@ -673,11 +673,11 @@ namespace MiraLor.TagManager.Providers
             }
 
             var snapshot = MsTagManager.Snapshot();
-            var oneOffUpsellOperation = GetOneOffUpsellConfiguration(snapshot);
+            var oneOffUpsellConfiguration = GetOneOffUpsellConfiguration(snapshot);
 
-            if (oneOffUpsellOperation.IsEnabled)
+            if (oneOffUpsellConfiguration.IsEnabled)
             {
-                return new TrialConfiguration(oneOffUpsellOperation.TrialInApp);
+                return new TrialConfiguration(oneOffUpsellConfiguration.TrialInApp);
             }
 
             return GetTrialConfigurationOrDefault(snapshot, TrialConfiguration.Default);

@@ -80,20 +80,20 @@ public class SynchronizerTagManagerConfigProvider : TagManagerConfigProvider
 
     protected string GetMobiDrivePlansUrlOrDefault()
     {
-        string currentGivenLanguage = GetWebSupportedLanguageCode();
+        string webSupportedLanguageCode = GetWebSupportedLanguageCode();
         if (MsTagManager.TryGetString("mobiDrivePlansUrl", out var url))
-            return string.Format(url, currentGivenLanguage);
+            return string.Format(url, webSupportedLanguageCode);
         else
-            return $"https://storage-service.example/pricing-plans?lang={currentGivenLanguage}";
+            return $"https://storage-service.example/pricing-plans?lang={webSupportedLanguageCode}";
     }
 
     protected string GetOfficeSuiteDownloadUrlOrDefault()
     {
-        string currentGivenLanguage = GetWebSupportedLanguageCode();
+        string webSupportedLanguageCode = GetWebSupportedLanguageCode();
         if (MsTagManager.TryGetString("officeSuiteDownloadUrl", out string url))
-            return string.Format(url, currentGivenLanguage);
+            return string.Format(url, webSupportedLanguageCode);
         else
-            return $"https://productivity.example/{currentGivenLanguage}/download?automatic=1";
+            return $"https://productivity.example/{webSupportedLanguageCode}/download?automatic=1";
     }
     #endregion
 }
