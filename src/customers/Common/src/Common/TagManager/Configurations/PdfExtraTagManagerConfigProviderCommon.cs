@@ -27,7 +27,6 @@ using PDFEditor.Apps.Common.TagManager.Configurations;
 using GoPremiumConfigProvider = MiraLor.Controls.Dialogs.GoPremium.GoPremiumConfigProvider;
 using TrialConfigProvider = MiraLor.Controls.Dialogs.Trial.TrialConfigProvider;
 using ILogger = QuareFen.Core.Contracts.Interfaces.ILogger;
-using ITagManagerReader = OfficeSuite.TagManager.MsTagManager.Types.ITagManagerReader;
 using LongTermFreeUserPromoConfiguration = PDFEditor.Apps.Common.TagManager.Configurations.LongTermFreeUserPromoConfiguration;
 using LongTermFreeUserPromoNotificationConfiguration = PDFEditor.Apps.Common.TagManager.Configurations.LongTermFreeUserPromoNotificationConfiguration;
 
@@ -134,7 +133,7 @@ namespace PDFEditor.Apps.Common.TagManager
         public string GetPdfExtraPlansWhenDownloadOneOffUrl()
         {
             string code = languageProvider.Code.ToLower();
-            if (((ITagManagerReader)MsTagManager).TryGetString("pdfExtraPlansWhenDownloadOneOffUrl", out var url))
+            if (MsTagManager.TryGetString("pdfExtraPlansWhenDownloadOneOffUrl", out var url))
                 return string.Format(url, code);
 
             return "https://pdfapp.example/" + code + "/pricing?referrer=downloadoneoff";
@@ -142,7 +141,7 @@ namespace PDFEditor.Apps.Common.TagManager
 
         public string GetContactSupportUrl()
         {
-            if (((ITagManagerReader)MsTagManager).TryGetString("contactSupportUrl", out var url))
+            if (MsTagManager.TryGetString("contactSupportUrl", out var url))
                 return url;
 
             return "https://accounts.example?redirect=https%3A%2F%2Fsupport.example%2Fhc%2Frequests%2Fnew%3Fplatform%3Dwindows%26product%3Dmobipdf";
@@ -234,7 +233,7 @@ namespace PDFEditor.Apps.Common.TagManager
 
         public AbandonedPurchaseConfiguration GetAbandonedPurchaseConfig()
         {
-            if (((ITagManagerReader)MsTagManager).TryGetBool("purchaseNotificationEnabled", out bool enabled))
+            if (MsTagManager.TryGetBool("purchaseNotificationEnabled", out bool enabled))
             {
                 return new AbandonedPurchaseConfiguration(enabled);
             }
