@@ -109,7 +109,7 @@ namespace MiraLor.TagManager.Providers
             {
                 this.dayPassedNotifier = new DayPassedNotifier(startupDate, new DateTimeProvider());
                 this.dayPassedNotifier.TimePassed += this.DayPassedNotifierTimePassed;
-                this.dayPassedNotifier?.Start();
+                this.dayPassedNotifier.Start();
             }
         }
 
@@ -315,8 +315,7 @@ namespace MiraLor.TagManager.Providers
 
         protected string GetMsTagManagerAbTestGroupOrDefault()
         {
-            string value;
-            if (this.MsTagManager.TryGetString("abTestGroup", out value))
+            if (this.MsTagManager.TryGetString("abTestGroup", out string value))
                 return value;
             else
                 return string.Empty;
@@ -324,8 +323,7 @@ namespace MiraLor.TagManager.Providers
 
         protected bool GetMsTagManagerUseOldMonetizationImagesOrDefault()
         {
-            bool value;
-            if (this.MsTagManager.TryGetBool("UseOldMonetizationImages", out value))
+            if (this.MsTagManager.TryGetBool("UseOldMonetizationImages", out bool value))
                 return value;
             else
                 return false;
@@ -684,7 +682,7 @@ namespace MiraLor.TagManager.Providers
         protected string GetExportToWordFormatOrDefault()
         {
             if (this.MsTagManager.TryGetString("exportPdfToWordFormat", out var formatValue) &&
-                Enum.TryParse(formatValue, true, out PDFExportFormat outValue) &&
+                Enum.TryParse(formatValue, true, out PDFExportFormat _) &&
                 EnumUtils.IsNameDefined(typeof(PDFExportFormat), formatValue, StringComparison.OrdinalIgnoreCase))
             {
                 return formatValue;

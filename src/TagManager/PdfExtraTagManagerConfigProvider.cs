@@ -219,16 +219,11 @@ namespace PDFEditorApp.TagManager
         {
             var tagManagerReader = MsTagManager.Snapshot();
 
-            string inAppPremium;
-            tagManagerReader.TryGetString("InAppPremium", out inAppPremium);
-            string inAppOneOff;
-            tagManagerReader.TryGetString("InAppOneOff", out inAppOneOff);
-            string inAppUltimate;
-            tagManagerReader.TryGetString("InAppUltimate", out inAppUltimate);
-            string inAppUltimateForSubscriptionUpgrade;
-            tagManagerReader.TryGetString("InAppUltimateForSubscriptionUpgrade", out inAppUltimateForSubscriptionUpgrade);
-            string discountCode;
-            tagManagerReader.TryGetString("DefaultDiscountCode", out discountCode);
+            tagManagerReader.TryGetString("InAppPremium", out string inAppPremium);
+            tagManagerReader.TryGetString("InAppOneOff", out string inAppOneOff);
+            tagManagerReader.TryGetString("InAppUltimate", out string inAppUltimate);
+            tagManagerReader.TryGetString("InAppUltimateForSubscriptionUpgrade", out string inAppUltimateForSubscriptionUpgrade);
+            tagManagerReader.TryGetString("DefaultDiscountCode", out string discountCode);
             if (!tagManagerReader.TryGetBool("enableAlternativeInApps", out var enableAlternativeInApps))
                 enableAlternativeInApps = true;
             tagManagerReader.TryGetString("InAppPremiumAlternative", out var inAppPremiumAlternative);
@@ -296,12 +291,9 @@ namespace PDFEditorApp.TagManager
         {
             var tagManagerReader = MsTagManager.Snapshot();
 
-            string premiumInApp;
-            tagManagerReader.TryGetString("InAppPremium", out premiumInApp);
-            string ultimateInApp;
-            tagManagerReader.TryGetString("InAppUltimate", out ultimateInApp);
-            string oneOffInApp;
-            tagManagerReader.TryGetString("InAppOneOff", out oneOffInApp);
+            tagManagerReader.TryGetString("InAppPremium", out string premiumInApp);
+            tagManagerReader.TryGetString("InAppUltimate", out string ultimateInApp);
+            tagManagerReader.TryGetString("InAppOneOff", out string oneOffInApp);
             // Microsoft Store don't have discount codes
 
             return new MicrosoftStoreInAppsConfiguration(premiumInApp, ultimateInApp, oneOffInApp);

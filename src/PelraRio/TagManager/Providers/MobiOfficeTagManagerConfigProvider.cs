@@ -321,8 +321,7 @@ namespace MiraLor.TagManager.Providers
                 return multiplePlansConfig.InApps;
             }
 
-            var inApps = multiplePlansConfig.InApps.Union(multiplePlansConfig.AlternativeInApps).ToList();
-            return inApps;
+            return multiplePlansConfig.InApps.Union(multiplePlansConfig.AlternativeInApps).ToList();
         }
 
         public string GetFeaturedInApp()
@@ -548,7 +547,7 @@ namespace MiraLor.TagManager.Providers
                             }
                             catch (Exception error)
                             {
-                                Log.WriteRelease($"{nameof(MobiOfficeTagManagerConfigProvider)}", $"Failed to download tag manager PersonalPromo configuration. {error}");
+                                Log.WriteRelease(nameof(MobiOfficeTagManagerConfigProvider), $"Failed to download tag manager PersonalPromo configuration. {error}");
                             }
                         }
                     }

@@ -16,8 +16,7 @@ namespace MiraLor.TagManager.Providers.GoogleAnalytics
         public GA4Configuration GetConfiguration()
         {
             var gaConfig = googleAnalyticsConfig.GetAnalyticsConfig();
-            var configuration = new GA4Configuration(string.Empty, EnvironmentType.Production, true, string.Empty, string.Empty, gaConfig.MeasurementID, gaConfig.ApiSecret);
-            return configuration;
+            return new GA4Configuration(string.Empty, EnvironmentType.Production, true, string.Empty, string.Empty, gaConfig.MeasurementID, gaConfig.ApiSecret);
         }
     }
 }

@@ -28,37 +28,29 @@ public class SynchronizerTagManagerConfigProvider : TagManagerConfigProvider
 
             for (int i = 0; i < maxPlans; i++)
             {
-                string plan_level = $"planLevel{i}";
-                string plan_type = $"planType{i}";
-                string plan_yearly_in_app = $"planYearlyInApp{i}";
-
-                if (!tagManager.TryGetInt(plan_level, out int planLevel) ||
-                    !tagManager.TryGetString(plan_type, out var planType) ||
-                    !tagManager.TryGetString(plan_yearly_in_app, out var planYearlyInApp))
+                if (!tagManager.TryGetInt($"planLevel{i}", out int planLevel) ||
+                    !tagManager.TryGetString($"planType{i}", out var planType) ||
+                    !tagManager.TryGetString($"planYearlyInApp{i}", out var planYearlyInApp))
                 {
                     break;
                 }
 
-                string plan_is_best_value = $"planIsBestValue{i}";
-                string plan_monthly_in_app = $"planMonthlyInApp{i}";
-
-                tagManager.TryGetString(plan_monthly_in_app, out var monthly_in_app);
-                tagManager.TryGetBool(plan_is_best_value, out bool isBestValue);
+                tagManager.TryGetString($"planMonthlyInApp{i}", out var planMonthlyInApp);
+                tagManager.TryGetBool($"planIsBestValue{i}", out bool isBestValue);
 
                 PlanInfo newPlan = new()
                 {
                     IsBestValue = isBestValue,
                     Level = planLevel,
                     Type = planType,
-                    MonthlyInApp = monthly_in_app,
+                    MonthlyInApp = planMonthlyInApp,
                     YearlyInApp = planYearlyInApp,
                 };
 
                 parsedPlans.Add(newPlan);
             }
 
-            var parsedPlansCount = parsedPlans.Count();
-            if (parsedPlansCount == maxPlans)
+            if (parsedPlans.Count == maxPlans)
             {
                 plans = parsedPlans;
                 return true;
