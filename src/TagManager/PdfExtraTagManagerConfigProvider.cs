@@ -244,7 +244,7 @@ namespace PDFEditorApp.TagManager
             if (!tagManagerReader.TryGetBool("useWeeklyOffer", out var useWeeklyOffer))
                 useWeeklyOffer = false;
             if (!tagManagerReader.TryGetInt("weeklyOfferDesign", out var weeklyOfferDesign))
-                weeklyOfferDesign = 1;
+                weeklyOfferDesign = (int)WeeklyOfferDesign.EqualWeight;
 
             tagManagerReader.TryGetString("InAppWeekly", out var weeklyInApp);
             tagManagerReader.TryGetString("InAppWeeklyOfferYearly", out var yearlyInAppPlusWeeklyOffer);

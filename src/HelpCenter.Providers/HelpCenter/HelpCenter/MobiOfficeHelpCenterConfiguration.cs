@@ -7,9 +7,9 @@ namespace MiraLor.TagManager.Providers.HelpCenter
     /// </summary>
     public class MobiOfficeHelpCenterConfiguration : OfficeSuite.TagManager.HelpCenter.HelpCenterConfiguration
     {
-        private static readonly string helpCenterUrlDefaultValue = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode("https://support.quarefen.com/hc?platform=windows&product=mobioffice")}";
-        private static readonly string BlogUrlDefaultValue = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode("https://quarefen.com/blog?platform=windows&product=mobioffice")}";
-        public static readonly string DefaultContactSupportUrl = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode("https://support.quarefen.com/hc/requests/new?platform=windows&product=mobioffice")}";
+        private static readonly string HelpCenterUrlDefaultValue = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode(HelpCenterRedirectUrl)}";
+        private static readonly string BlogUrlDefaultValue = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode(BlogRedirectUrlDefaultValue)}";
+        public static readonly string DefaultContactSupportUrl = $"https://accounts.quarefen.com?redirect={WebUtility.UrlEncode(ContactSupportRedirectUrl)}";
         private const string BlogRedirectUrlDefaultValue = "https://quarefen.com/blog?platform=windows&product=mobioffice";
         private const string ProvideFeedbackUrlDefaultValue = "https://www.surveymonkey.com/r/RJM7DMK";
         private const string HelpCenterRedirectUrl = "https://support.quarefen.com/hc?platform=windows&product=mobioffice";
@@ -32,7 +32,7 @@ namespace MiraLor.TagManager.Providers.HelpCenter
             bool showFeedbackPopOver)
             : base(isInAppFeedbackRecorderEnabled, showFeedbackPopOver)
         {
-            this.HelpCenterUrl = UseOrDefault(helpCenterUrl, helpCenterUrlDefaultValue);
+            this.HelpCenterUrl = UseOrDefault(helpCenterUrl, HelpCenterUrlDefaultValue);
             this.BlogUrl = UseOrDefault(blogUrl, BlogUrlDefaultValue);
             this.ContactSupportUrl = UseOrDefault(contactSupportUrl, DefaultContactSupportUrl);
             this.ProvideFeedbackUrl = UseOrDefault(provideFeedbackUrl, ProvideFeedbackUrlDefaultValue);
