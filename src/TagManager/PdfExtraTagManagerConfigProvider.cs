@@ -138,8 +138,6 @@ namespace PDFEditorApp.TagManager
 
         #region IInAppsWithDisabledTrialConfigProvider
 
-        #region IInAppsWithDisabledTrialConfigProvider
-
         public IEnumerable<string> GetInAppsWithDisabledTrial()
         {
             if (MsTagManager.TryGetString("inAppsWithDisabledTrial", out var inAppsRaw))
@@ -151,8 +149,6 @@ namespace PDFEditorApp.TagManager
                 "com.quarefen.pdfextra.windows.personal-noconvert.50.28.14trial.yearly"
             };
         }
-
-        #endregion
 
         #endregion
 
@@ -349,7 +345,7 @@ namespace PDFEditorApp.TagManager
                 dialogFrequencyDays: dialogFrequencyDays ?? LoyaltyPromoConfiguration.DefaultMobiPDF.DialogFrequencyDays,
                 oldSubscriptionThresholdDays: oldSubscriptionThresholdDays ?? LoyaltyPromoConfiguration.DefaultMobiPDF.OldSubscriptionThresholdDays,
                 promoUrl: mobiOfficePromoUrl ?? LoyaltyPromoConfiguration.DefaultMobiPDF.PromoUrl,
-                discountPercentage: mobiOfficePromoDiscountPercentage ?? LoyaltyPromoConfiguration.DefaultMobiPDF.DiscountPercentage); ;
+                discountPercentage: mobiOfficePromoDiscountPercentage ?? LoyaltyPromoConfiguration.DefaultMobiPDF.DiscountPercentage);
         }
 
         #endregion ILoyaltyPromoConfigProvider
@@ -478,7 +474,7 @@ namespace PDFEditorApp.TagManager
 
         #region IWinbackAdmission
         public bool IsWinbackEnabled => false;
-        #endregion IWinBackBannerConfigProvider
+        #endregion IWinbackAdmission
 
         #region ILongTermFreeUserPromoConfigProvider
         public bool IsInWinback => false;
